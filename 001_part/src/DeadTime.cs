@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class DeadTime : MonoBehaviour
+{
+    /// <summary>
+    /// deadTime is read once here; changing it later won't reschedule destruction.
+    /// </summary>
+    public virtual void Awake() => UnityEngine.Object.Destroy(this.gameObject, deadTime);
+}

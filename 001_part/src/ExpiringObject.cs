@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class ExpiringObject : MonoBehaviour
+{
+    public virtual void Start() => time_ExpTime = 0;
+    public virtual void Update()
+    {
+        // particle_time <= 0 destroys the object on its first Update.
+        if (!(time_ExpTime >= particle_time)) time_ExpTime += Time.deltaTime;
+        else UnityEngine.Object.Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class FireParticles4 : MonoBehaviour
+{
+    public virtual void Update()
+    {
+        var hit = default(RaycastHit);
+        var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        // Clicks hitting no collider within 200 units spawn nothing.
+        if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 200))
+        {
+            var p = (GameObject)UnityEngine.Object.Instantiate(ParticleA, hit.point, Quaternion.identity);
+            // Effect self-removes after 12 seconds.
+            UnityEngine.Object.Destroy(p, 12f);
+        }
+    }
+}
