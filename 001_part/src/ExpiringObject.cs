@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class ExpiringObject : MonoBehaviour
 {
+    public float particle_time;
+    public float time_ExpTime;
     public virtual void Start() => time_ExpTime = 0;
     public virtual void Update()
     {

@@ -4,6 +4,7 @@ using UnityEngine;
 [Serializable]
 public partial class FireParticles4 : MonoBehaviour
 {
+    public GameObject ParticleA;
     public virtual void Update()
     {
         var hit = default(RaycastHit);
