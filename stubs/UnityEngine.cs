@@ -127,6 +127,7 @@ namespace UnityEngine
 		public static void Start(string level)
 		{
 			objects.Clear();
+			nextLevel = null;
 			Time.timeScale = 1;
 			levels[level]();
 		}

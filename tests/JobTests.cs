@@ -184,15 +184,15 @@ public class JobTests
 		var game = Get<Game_Script>("Game");
 		Assert.Equal(3, Game_Script.game_state);
 		Assert.False(game.UI_GAME.activeSelf || game.UI_TOUCH.activeSelf || game.UI_PAUSE.activeSelf || game.UI_OVER.activeSelf);
-		game.gameObject.SendMessage("TouchRun");
+		Send("Game", "TouchRun");
 		Assert.Equal(0, Game_Script.speed);
 		Engine.Run(2.6f);
 		Assert.Equal(2, Game_Script.game_state);
-		game.gameObject.SendMessage("TouchRun");
+		Send("Game", "TouchRun");
 		Assert.Equal(0, Game_Script.game_state);
 		Assert.Equal("start", game.Playerani.trigger);
 		Assert.Equal(game.PlayerOb.transform.position, GameObject.Find("EF_START(Clone)").transform.position);
-		game.gameObject.SendMessage("TouchRun");
+		Send("Game", "TouchRun");
 		Engine.Frame();
 		Assert.Equal(0.1f, Game_Script.speed, 5);
 		Assert.Equal(0.1f, game.Bar_Speed.value, 5);
@@ -244,26 +244,21 @@ public class JobTests
 	}
 
 	[Fact]
-	public void AHigherScoreIsSavedAndSent()
+	public void OnlyAHigherScoreIsSavedButEveryRunIsSent()
 	{
 		PlayGameServices.signedIn = true;
-		Singleton<DataManager>.Instance.gameData.Max_Score = 0;
+		var best = Singleton<DataManager>.Instance.gameData;
+		best.Max_Score = 0;
+		PlayerPrefs.SetInt("Max_Score", 0);
 		Play(10);
 		RunUntil(10);
 		Assert.Equal(3000, new DataManager().gameData.Max_Score);
-		Assert.Equal(1, Count("score 3000 sent"));
-	}
-
-	[Fact]
-	public void ALowerScoreIsSentButNotSaved()
-	{
-		PlayGameServices.signedIn = true;
-		Singleton<DataManager>.Instance.gameData.Max_Score = 5000;
-		PlayerPrefs.SetInt("Max_Score", 5000);
+		best.Max_Score = 5000;
 		Play(10);
 		RunUntil(10);
-		Assert.Equal(5000, new DataManager().gameData.Max_Score);
-		Assert.Equal(1, Count("score 3000 sent"));
+		Assert.Equal(5000, best.Max_Score);
+		Assert.Equal(3000, new DataManager().gameData.Max_Score);
+		Assert.Equal(2, Count("score 3000 sent"));
 	}
 
 	[Fact]
