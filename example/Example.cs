@@ -127,6 +127,13 @@ public static class Example
 
 	public static void Send(string name, string message) => GameObject.Find(name).SendMessage(message);
 
+	// Plays on until the game reaches that state, then one frame more, as a player who waits for it.
+	public static void RunUntil(int state)
+	{
+		for (int i = 0; i < 60 * 600 && Game_Script.game_state != state; i++) Engine.Frame();
+		Engine.Frame();
+	}
+
 	static void Say(string what) => Console.WriteLine("> " + what);
 
 	static void Main(string[] args)
@@ -150,8 +157,7 @@ public static class Example
 			Send("Game", "TouchRun");
 			Engine.Frame();
 		}
-		for (int i = 0; i < 60 * 600 && Game_Script.game_state != 10; i++) Engine.Frame();
-		Engine.Frame();
+		RunUntil(10);
 		Say("game over, score " + Get<UILabel>("LABEL_Score").text);
 		Send("Game", "tomain");
 		Engine.Run(3.5f);

@@ -31,12 +31,6 @@ public class JobTests
 		return Get<Game_Script>("Game");
 	}
 
-	static void RunUntil(int state)
-	{
-		for (int i = 0; i < 6000 && Game_Script.game_state != state; i++) Engine.Frame();
-		Engine.Frame();
-	}
-
 	int Count(string text) => Regex.Matches(shown.ToString(), Regex.Escape(text)).Count;
 
 	[Fact]
