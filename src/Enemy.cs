@@ -23,11 +23,11 @@ public class Enemy : MonoBehaviour {
 
 				// Integer Random.Range excludes its maximum, so for power 30 the sideways push is
 				// -10 to -1 and the lift 0 to 9; forward push is the full impact.
-				rigidbody.AddForce (new Vector3 (Random.Range (-(int)(power / 3), 0), Random.Range (0, (int)(power / 3)), dam));
+				rigidbody.AddForce (new Vector3 (Random.Range (-(power / 3), 0), Random.Range (0, power / 3), dam));
 				if (ThisType == TYPE_ENEMY.ENDBOX)
 				{
 						// The score is the impact truncated to int, e.g. speed 0.5 gives 3000.
-						Game_Script.MAX_SCORE = (int)(dam / 1f);
+						Game_Script.MAX_SCORE = (int)dam;
 						Debug.Log (Game_Script.MAX_SCORE);
 			Game_Script.speed = 0;
 						StartCoroutine ("Motion_EF");

@@ -7,14 +7,14 @@ public partial class FireParticles4 : MonoBehaviour
     public GameObject ParticleA;
     public virtual void Update()
     {
-        var hit = default(RaycastHit);
+        RaycastHit hit;
         var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         // Clicks hitting no collider within 200 units spawn nothing.
         if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 200))
         {
-            var p = (GameObject)UnityEngine.Object.Instantiate(ParticleA, hit.point, Quaternion.identity);
+            var particle = UnityEngine.Object.Instantiate(ParticleA, hit.point, Quaternion.identity);
             // Effect self-removes after 12 seconds.
-            UnityEngine.Object.Destroy(p, 12f);
+            UnityEngine.Object.Destroy(particle, 12f);
         }
     }
 }

@@ -80,7 +80,7 @@ public class Game_Script : MonoBehaviour {
 						}
 						if( PlayGameServices.isSignedIn() ) 
 						{
-								PlayGameServices.submitScore( "LEADERBOARD_ID_PLACEHOLDER", (long)MAX_SCORE );
+								PlayGameServices.submitScore( "LEADERBOARD_ID_PLACEHOLDER", MAX_SCORE );
 						}
 						GameOver2 = true;
 		}

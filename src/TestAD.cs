@@ -9,7 +9,6 @@ public class TestAD : MonoBehaviour
 
 	void Start() 
 	{
-		int Randomnum = Random.Range (0, 100);
 				// The interstitial is always requested, but only shown when ad is 0.
 				AdMobAndroid.requestInterstitial ("ADMOB_INTERSTITIAL_UNIT_ID_PLACEHOLDER");
 		if (PlayerPrefs.GetInt ("ad") == 0) {
