@@ -8,5 +8,5 @@ public partial class DeadTime : MonoBehaviour
     /// <summary>
     /// deadTime is read once here; changing it later won't reschedule destruction.
     /// </summary>
-    public virtual void Awake() => UnityEngine.Object.Destroy(this.gameObject, deadTime);
+    public virtual void Awake() => Destroy(gameObject, deadTime);
 }

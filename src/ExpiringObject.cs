@@ -10,7 +10,7 @@ public partial class ExpiringObject : MonoBehaviour
     public virtual void Update()
     {
         // particle_time <= 0 destroys the object on its first Update.
-        if (!(time_ExpTime >= particle_time)) time_ExpTime += Time.deltaTime;
-        else UnityEngine.Object.Destroy(this.gameObject);
+        if (time_ExpTime >= particle_time) Destroy(gameObject);
+        else time_ExpTime += Time.deltaTime;
     }
 }

@@ -12,9 +12,9 @@ public partial class FireParticles4 : MonoBehaviour
         // Clicks hitting no collider within 200 units spawn nothing.
         if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 200))
         {
-            var particle = UnityEngine.Object.Instantiate(ParticleA, hit.point, Quaternion.identity);
+            var particle = Instantiate(ParticleA, hit.point, Quaternion.identity);
             // Effect self-removes after 12 seconds.
-            UnityEngine.Object.Destroy(particle, 12f);
+            Destroy(particle, 12f);
         }
     }
 }
